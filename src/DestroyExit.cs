@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DestroyExit : MonoBehaviour {
 	private int ballCount;
-	private GameController gameController;
+	private GameControllerFastest gameController;
 	public GameObject blue;
 	public GameObject red;
 	public GameObject green;
@@ -10,7 +10,7 @@ public class DestroyExit : MonoBehaviour {
 	
 		GameObject gameControllerObject = GameObject.FindWithTag ("GameController");
 		if (gameControllerObject != null) {
-			gameController = gameControllerObject.GetComponent<GameController> ();
+			gameController = gameControllerObject.GetComponent<GameControllerFastest> ();
 		}
 		if (gameController == null) {
 			Debug.Log ("Cannot find 'GameController' script");

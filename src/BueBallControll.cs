@@ -9,7 +9,7 @@ public class BueBallControll : MonoBehaviour {
 	void Start () {
 		
 	}
-	void FiexdUpdate(){
+	void FixedUpdate(){
 		foreach (Touch touch in Input.touches) {
 			
 		ray = Camera.main.ScreenPointToRay (touch.position);

@@ -222,4 +222,12 @@ public class GameTests {
 		game.blue.GetComponent<BallsMoved>().MoveBall();
 		Assert.Equal(6, game.blue.GetComponent<Rigidbody>().velocity.z, 3);
 	}
+
+	[Fact]
+	public void ATouchOnTheBlueControlPushesTheBlueBallAndOneElsewhereDoesNot () {
+		Do("run 1", "touch 10 10", "run 1");
+		Assert.Equal(0, game.blue.GetComponent<Rigidbody>().velocity.z);
+		Do("touch 100 700", "run 1");
+		Assert.Equal(6, game.blue.GetComponent<Rigidbody>().velocity.z, 3);
+	}
 }

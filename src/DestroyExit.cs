@@ -44,7 +44,7 @@ public class DestroyExit : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit(Collider other){
-		if (other.gameObject == blue || red || green) {
+		if (other.gameObject == blue || other.gameObject == red || other.gameObject == green) {
 			Destroy (other.gameObject);
 		}
 	}

@@ -144,6 +144,7 @@ public class GameTests {
 	public void AColliderThatIsNotABallIsLeftAlone () {
 		Do("run 1");
 		game.exit.SendMessage("OnTriggerEnter", game.blue1.GetComponent<Collider>());
+		game.exit.SendMessage("OnTriggerExit", game.blue1.GetComponent<Collider>());
 		Do("run 1");
 		Assert.Contains(game.blue1, Scene.Objects);
 		Assert.Equal("", Label("gameOver"));

@@ -39,8 +39,9 @@ public class DestroyExit : MonoBehaviour {
 
 }	
 	void Update(){
-		if (ballCount == 1) {
+		if (ballCount <= 1) {
 			gameController.GameOver();
+			enabled = false;
 		}
 	}
 	void OnTriggerExit(Collider other){

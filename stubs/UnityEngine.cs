@@ -83,6 +83,8 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Component {
+		// A disabled behaviour gets no Start, FixedUpdate or Update; messages such as OnTriggerEnter still reach it.
+		public bool enabled = true;
 		public void StartCoroutine (IEnumerator routine) { Scene.Run(this, routine); }
 	}
 
@@ -130,7 +132,7 @@ namespace UnityEngine {
 			var live = Live<MonoBehaviour>();
 			foreach (var message in new[] { "Start", "FixedUpdate", "Update" })
 				foreach (var b in live)
-					if (b && b.gameObject.activeSelf && (message != "Start" || !b.started)) {
+					if (b && b.enabled && b.gameObject.activeSelf && (message != "Start" || !b.started)) {
 						b.started = true;
 						b.Send(message);
 					}

@@ -141,6 +141,12 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TwoBallsAtTheExitInOneFrameEndTheGame () {
+		Do("run 1", "exit red", "exit green", "run 1");
+		Assert.Equal("Game Over!", Label("gameOver"));
+	}
+
+	[Fact]
 	public void AColliderThatIsNotABallIsLeftAlone () {
 		Do("run 1");
 		game.exit.SendMessage("OnTriggerEnter", game.blue1.GetComponent<Collider>());
@@ -194,7 +200,7 @@ public class GameTests {
 	public void CloseHidesTheScorePanel () {
 		Do("run 1", "score 100", "exit green", "run 1");
 		Assert.True(Active("score200panel"));
-		Do("click close");
+		Do("click close", "run 1");
 		Assert.False(Active("score200panel"));
 	}
 

@@ -241,6 +241,13 @@ public class GameControllerFastest : MonoBehaviour {
 
     public void ShareScreenshot()
     {
+        StartCoroutine(ShareAtEndOfFrame());
+    }
+
+    IEnumerator ShareAtEndOfFrame()
+    {
+        // The screen can be read only once the frame is drawn.
+        yield return new WaitForEndOfFrame();
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();

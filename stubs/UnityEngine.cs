@@ -88,6 +88,8 @@ namespace UnityEngine {
 		public void StartCoroutine (IEnumerator routine) { Scene.Run(this, routine); }
 	}
 
+	public class WaitForEndOfFrame {}
+
 	public class WaitForSeconds {
 		public float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
@@ -100,7 +102,10 @@ namespace UnityEngine {
 
 	// The host's side, no engine API: the running scene and its frame loop, as the example drives it.
 	public static class Scene {
-		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wake; }
+		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wake; public bool atEnd; }
+
+		// True while the frame is drawn, when the coroutines that wait for its end resume.
+		internal static bool drawn;
 
 		public static List<GameObject> Objects = new List<GameObject>();
 		static List<Routine> routines = new List<Routine>();
@@ -123,11 +128,13 @@ namespace UnityEngine {
 		static bool Resume (Routine r) {
 			if (!r.steps.MoveNext()) return false;
 			r.wake = Time.time + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
+			r.atEnd = r.steps.Current is WaitForEndOfFrame;
 			return true;
 		}
 
 		// One frame: Start once for each new component of an active object, then FixedUpdate, then
-		// Update, then the coroutines whose wait is over; then the clock moves one fixed step on.
+		// Update, then the coroutines whose wait is over, then, while the frame is drawn, those that
+		// wait for its end; then the clock moves one fixed step on.
 		public static void Frame () {
 			var live = Live<MonoBehaviour>();
 			foreach (var message in new[] { "Start", "FixedUpdate", "Update" })
@@ -136,8 +143,12 @@ namespace UnityEngine {
 						b.started = true;
 						b.Send(message);
 					}
-			foreach (var r in routines.ToList())
-				if (!Objects.Contains(r.owner.gameObject) || Time.time >= r.wake && !Resume(r)) routines.Remove(r);
+			foreach (var end in new[] { false, true }) {
+				drawn = end;
+				foreach (var r in routines.ToList())
+					if (r.atEnd == end && (!Objects.Contains(r.owner.gameObject) || Time.time >= r.wake && !Resume(r))) routines.Remove(r);
+			}
+			drawn = false;
 			Time.time += Time.deltaTime;
 		}
 	}
@@ -288,8 +299,11 @@ namespace UnityEngine {
 			pixels = new byte[width * height * 3];
 		}
 
-		// No renderer here: the screen is blank, and so is what is read of it.
-		public void ReadPixels (Rect source, int destX, int destY) {}
+		// No renderer here: the screen is blank, and so is what is read of it. Outside the drawn frame,
+		// as in Unity, the read is an error.
+		public void ReadPixels (Rect source, int destX, int destY) {
+			if (!Scene.drawn) Debug.Log("error: ReadPixels outside the drawn frame; what it reads is undefined");
+		}
 
 		// No graphics card to upload to.
 		public void Apply () {}

@@ -187,7 +187,8 @@ public class GameTests {
 
 	[Fact]
 	public void ShareWritesAPngAndStartsASendIntentWithIt () {
-		Do("run 1", "score 12", "click share");
+		Do("run 1", "score 12", "click share", "run 1");
+		Assert.DoesNotContain("ReadPixels outside", printed.ToString());
 		var intent = printed.ToString().Split('\n').Single(l => l.Contains("starts android.content.Intent"));
 		var path = intent.Split("file://")[1].Split(')')[0];
 		Assert.StartsWith(Application.persistentDataPath, path);

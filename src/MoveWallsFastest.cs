@@ -82,19 +82,19 @@ public class MoveWallsFastest : MonoBehaviour {
 		wallSpeed = 500;
 	}
 	public void DoubleSpeed120(){
-		wallSpeed = 420;
+		wallSpeed = 520;
 	}
 	public void DoubleSpeed125(){
-		wallSpeed = 430;
+		wallSpeed = 530;
 	}
 	public void DoubleSpeed130(){
-		wallSpeed = 440;
+		wallSpeed = 540;
 	}
 	public void DoubleSpeed135(){
-		wallSpeed = 450;
+		wallSpeed = 550;
 	}
 	public void DoubleSpeed140(){
-		wallSpeed = 460;
+		wallSpeed = 560;
 	}
 
 

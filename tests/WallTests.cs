@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +13,14 @@ public class WallTests {
 		Scene.Frame();
 		Scene.Frame();
 		Assert.Equal(2 * 0.1f * 200 * 0.02f, wall.transform.position.x, 4);
+	}
+
+	[Fact]
+	public void FastestWallIsFasterAtEachLevelFrom110On () {
+		var wall = new GameObject("wall").AddComponent<MoveWallsFastest>();
+		var speeds = new[] { (Action)wall.DoubleSpeed110, wall.DoubleSpeed120, wall.DoubleSpeed125, wall.DoubleSpeed130, wall.DoubleSpeed135, wall.DoubleSpeed140 }
+			.Select(level => { level(); return wall.wallSpeed; }).ToList();
+		Assert.Equal(speeds.Distinct().OrderBy(s => s), speeds);
 	}
 
 	[Fact]

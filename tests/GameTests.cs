@@ -194,7 +194,7 @@ public class GameTests {
 		Assert.StartsWith(Application.persistentDataPath, path);
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(path).Take(4));
 		Assert.Contains("I Made  12 ", intent);
-		Assert.Contains("setType(image/jpeg)", intent);
+		Assert.Contains("setType(image/png)", intent);
 	}
 
 	[Fact]

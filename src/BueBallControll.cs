@@ -14,14 +14,12 @@ public class BueBallControll : MonoBehaviour {
 			
 		ray = Camera.main.ScreenPointToRay (touch.position);
 			RaycastHit hit;
-			// A touch that begins on an object tagged Blue1 pushes bluedBall. That object must
+			// A touch that begins or moves on an object tagged Blue1 pushes bluedBall. That object must
 			// carry a BallsMoved component.
-			if (touch.phase == TouchPhase.Began && Physics.Raycast (ray, out hit)) {
-				if (hit.collider.gameObject.tag == "Blue1") {
-					bluedBall.GetComponent<BallsMoved> ().MoveBall ();
-				} else if (touch.phase == TouchPhase.Moved && Physics.Raycast (ray, out hit) && hit.collider.gameObject.tag == "Blue1") {
-					bluedBall.GetComponent<BallsMoved> ().MoveBall ();
-				}
+			if (touch.phase == TouchPhase.Began && Physics.Raycast (ray, out hit) && hit.collider.gameObject.tag == "Blue1") {
+				bluedBall.GetComponent<BallsMoved> ().MoveBall ();
+			} else if (touch.phase == TouchPhase.Moved && Physics.Raycast (ray, out hit) && hit.collider.gameObject.tag == "Blue1") {
+				bluedBall.GetComponent<BallsMoved> ().MoveBall ();
 			}
 		}
 	}

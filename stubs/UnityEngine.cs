@@ -102,7 +102,7 @@ namespace UnityEngine {
 
 	// The host's side, no engine API: the running scene and its frame loop, as the example drives it.
 	public static class Scene {
-		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wake; public bool atEnd; }
+		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wake; }
 
 		// True while the frame is drawn, when the coroutines that wait for its end resume.
 		internal static bool drawn;
@@ -128,7 +128,6 @@ namespace UnityEngine {
 		static bool Resume (Routine r) {
 			if (!r.steps.MoveNext()) return false;
 			r.wake = Time.time + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
-			r.atEnd = r.steps.Current is WaitForEndOfFrame;
 			return true;
 		}
 
@@ -146,7 +145,7 @@ namespace UnityEngine {
 			foreach (var end in new[] { false, true }) {
 				drawn = end;
 				foreach (var r in routines.ToList())
-					if (r.atEnd == end && (!Objects.Contains(r.owner.gameObject) || Time.time >= r.wake && !Resume(r))) routines.Remove(r);
+					if ((r.steps.Current is WaitForEndOfFrame) == end && (!Objects.Contains(r.owner.gameObject) || Time.time >= r.wake && !Resume(r))) routines.Remove(r);
 			}
 			drawn = false;
 			Time.time += Time.deltaTime;

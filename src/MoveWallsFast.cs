@@ -15,7 +15,7 @@ public class MoveWallsFast : MonoBehaviour {
 	void FixedUpdate () {
 		// Movement per step is wallPos.x * wallSpeed * deltaTime. For example, 0.1 * 140 * 0.02 =
 		// 0.28 units at a 0.02 s fixed step.
-		transform.Translate (wallPos * (float)wallSpeed * Time.deltaTime);	
+		transform.Translate (wallPos * wallSpeed * Time.deltaTime);	
 
 	}
 		public void DoubleSpeed5(){

@@ -13,7 +13,7 @@ public class MoveWallsFastest : MonoBehaviour {
 	//this to move to postion;
 	void FixedUpdate () {
 		// At 200 with a 0.02 s step, this moves 0.1 * 200 * 0.02 = 0.4 units per step.
-		transform.Translate (wallPos * (float)wallSpeed * Time.deltaTime);	
+		transform.Translate (wallPos * wallSpeed * Time.deltaTime);	
 
 	}
 
